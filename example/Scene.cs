@@ -77,8 +77,7 @@ public class Scene {
 			if (point.activeSelf) {
 				car.SendMessage("OnTriggerEnter", point.GetComponent<Collider>());
 			}
-		}
-		else {
+		} else {
 			(line == "AddCoinMethod" ? addCoin : store).SendMessage(line);
 		}
 		StandInEngine.Run(0);
